@@ -129,7 +129,7 @@ public class fenxiang_jinru : MonoBehaviour {
 	void oauthCallback(PlatformType pType, bool success){
 		
 		if(success) {
-			NGUITools.SetActive(sharew, true);
+			SendToPlatform(pType);
 			
 		}
 		
