@@ -45,6 +45,7 @@ public partial class Host {
 			paopao bubbles = Script<paopao>("yingbi 6 weizhi 3 jieshuweizhi 3 qianshu 6 langdu 6 shu 10", "paolizi paolizi2", "yingbi");
 			Make("sprite", bubbles.tiao.transform).AddComponent<UISprite>();
 			Make("sprite", bubbles.shuzi.transform).AddComponent<UISprite>();
+			bubbles.jieshuweizhi2.position = bubbles.shuzi.transform.position;
 			break;
 		case "shop":
 		case "share":
