@@ -10,6 +10,7 @@ using UnityEngine;
 
 public partial class Host {
 	const int coinLayer = 8;
+	const string biggest = "tt 6 weizhi 3 zhuyinxiao 3 haidaoyinxiao 2 qianshengyin 6", sum = "yingbi 9 weizhi 5 xiamianweizhi 3 jiafashengyin 12 zhuyinxiao 3 haidaoyinxiao 2";
 	Dictionary<string, GameObject> named;
 	int placed;
 
@@ -24,10 +25,10 @@ public partial class Host {
 			foreach (GameObject slot in card.weizhi) slot.layer = coinLayer;
 			break;
 		case "caidaxiao1":
-			Script<zuida>("tt 6 weizhi 3 zhuyinxiao 3 haidaoyinxiao 2 qianshengyin 6", "yingbilizi xiangzhilizhi", "tt");
+			Script<zuida>(biggest, "yingbilizi xiangzhilizhi", "tt");
 			break;
 		case "caidaxiao2":
-			Script<zuixiao>("tt 6 weizhi 3 zhuyinxiao 3 haidaoyinxiao 2 qianshengyin 6", "yingbilizi xiangzhilizhi", "tt");
+			Script<zuixiao>(biggest, "yingbilizi xiangzhilizhi", "tt");
 			break;
 		case "pintu3":
 			Pintu();
@@ -36,10 +37,10 @@ public partial class Host {
 			Fenlei();
 			break;
 		case "jiajianfa1":
-			Script<jiafa>("yingbi 9 weizhi 5 xiamianweizhi 3 jiafashengyin 12 zhuyinxiao 3 haidaoyinxiao 2", "jiahao denghao wenhao xiangzhilizi xinxinglizi", "yingbi");
+			Script<jiafa>(sum, "jiahao denghao wenhao xiangzhilizi xinxinglizi", "yingbi");
 			break;
 		case "jiajianfa2":
-			Script<jianfa>("yingbi 9 weizhi 5 xiamianweizhi 3 jiafashengyin 12 zhuyinxiao 3 haidaoyinxiao 2", "jiahao denghao wenhao xiangzhilizi xinxinglizi", "yingbi");
+			Script<jianfa>(sum, "jiahao denghao wenhao xiangzhilizi xinxinglizi", "yingbi");
 			break;
 		case "paopao":
 			paopao bubbles = Script<paopao>("yingbi 6 weizhi 3 jieshuweizhi 3 qianshu 6 langdu 6 shu 10", "paolizi paolizi2", "yingbi");
@@ -178,6 +179,7 @@ public partial class Host {
 		List<string> words = lengths.Split(' ').ToList();
 		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
 			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			if (!typeof(UnityEngine.Object).IsAssignableFrom(type) && type != typeof(LayerMask)) continue;
 			int count = f.FieldType.IsArray ? int.Parse(words[words.IndexOf(f.Name) + 1]) : 1;
 			Array values = Array.CreateInstance(type, count);
 			for (int i = 0; i < count; i++) {
@@ -194,10 +196,9 @@ public partial class Host {
 				else if (type == typeof(AudioClip)) values.SetValue(new AudioClip { name = name }, i);
 				else if (type == typeof(Material)) values.SetValue(new Material { name = name }, i);
 				else if (type == typeof(Texture2D)) values.SetValue(new Texture2D { name = name }, i);
-				else if (type == typeof(LayerMask)) values.SetValue((LayerMask)(1 << coinLayer), i);
-				else values = null;
+				else values.SetValue((LayerMask)(1 << coinLayer), i);
 			}
-			if (values != null) f.SetValue(script, f.FieldType.IsArray ? values : values.GetValue(0));
+			f.SetValue(script, f.FieldType.IsArray ? values : values.GetValue(0));
 		}
 	}
 }

@@ -18,9 +18,7 @@ public class DragTests {
 			Assert.Empty(play.List("zhengge/t" + i + "_1"));
 		}
 		string end = said + play.Do("wait 14");
-		Assert.Contains("particles yanhualiziu", end);
-		Assert.Contains("prefs yanhuashu = 1", end);
-		Assert.Matches("load level caidaxiao[12]", end);
+		Play.Ends(end, "caidaxiao[12]");
 	}
 
 	[Fact]
@@ -40,7 +38,6 @@ public class DragTests {
 		}
 		string end = said + play.Do("wait 11");
 		Assert.Contains("anim haidao zhengque", end);
-		Assert.Contains("prefs yanhuashu = 1", end);
-		Assert.Matches("load level jiajianfa[12]", end);
+		Play.Ends(end, "jiajianfa[12]");
 	}
 }

@@ -35,5 +35,12 @@ public class Play {
 	// The position in what show printed.
 	public static string Position (string shown) { return shown.Split(" position ")[1].Split(" rotation")[0]; }
 
+	// A level's ending: the fireworks, one more yanhuashu, and the next level loaded.
+	public static void Ends (string said, string next) {
+		Assert.Contains("particles yanhualiziu", said);
+		Assert.Contains("prefs yanhuashu = 1", said);
+		Assert.Matches("load level " + next, said);
+	}
+
 	public static string Kind (string path) { return path.Split('/').Last(); }
 }

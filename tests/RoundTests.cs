@@ -18,8 +18,7 @@ public class RoundTests {
 		end += play.Do("wait 10");
 		Assert.Contains("anim haidao zhengque", end);
 		Assert.Single(Regex.Matches(end, "particles yanhualiziu"));
-		Assert.Contains("prefs yanhuashu = 1", end);
-		Assert.Contains("load level pintu3", end);
+		Play.Ends(end, "pintu3");
 		Assert.NotEmpty(play.List(@"zhengge/t1_1"));
 	}
 
@@ -52,9 +51,7 @@ public class RoundTests {
 		Assert.Equal(before, play.Show(coins[1]));
 		string end = play.Do("tap " + coins[0], "wait 11");
 		Assert.Contains("sound dui", end);
-		Assert.Contains("particles yanhualiziu", end);
-		Assert.Contains("prefs yanhuashu = 1", end);
-		Assert.Contains("load level fenlei", end);
+		Play.Ends(end, "fenlei");
 	}
 
 	[Theory]
@@ -76,9 +73,7 @@ public class RoundTests {
 		Assert.NotNull(answer);
 		string end = play.Do("wait 21");
 		Assert.Contains("sound jiafashengyin" + answer, end);
-		Assert.Contains("particles yanhualiziu", end);
-		Assert.Contains("prefs yanhuashu = 1", end);
-		Assert.Contains("load level paopao", end);
+		Play.Ends(end, "paopao");
 	}
 
 	[Fact]
@@ -95,8 +90,7 @@ public class RoundTests {
 		Assert.Contains("sprite shuzi_1", play.Show("shuzi"));
 		string end = play.Do("wait 30");
 		Assert.Contains("sound shu1", end);
-		Assert.Contains("particles yanhualiziu", end);
-		Assert.Contains("prefs yanhuashu = 1", end);
+		Play.Ends(end, "fanghua");
 		Assert.Contains("level fanghua is not in this code", end);
 	}
 

@@ -32,7 +32,6 @@ namespace UnityEngine {
 		class Routine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
-			public Coroutine handle = new Coroutine();
 			public int frame;
 			public float wake;
 		}
@@ -64,7 +63,6 @@ namespace UnityEngine {
 
 		// Takes an object and its children out of the scene to serve as a prefab.
 		public static void Prefab (GameObject go) {
-			go.prefab = true;
 			objects.Remove(go);
 			foreach (Transform t in go.transform.children) Prefab(t.gameObject);
 		}
@@ -140,7 +138,7 @@ namespace UnityEngine {
 			Routine r = new Routine { owner = owner, body = body };
 			routines.Add(r);
 			Step(r);
-			return r.handle;
+			return new Coroutine();
 		}
 
 		// Runs a coroutine up to its next yield; null and WaitForFixedUpdate wait a frame.

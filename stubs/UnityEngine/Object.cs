@@ -1,6 +1,5 @@
 // Stand-in for the Unity 4 engine (UnityEngine): objects, the Transform hierarchy and components,
 // only as far as the game's scripts call them. Unity itself is not rebuilt here.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,7 +31,6 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal List<Component> components = new List<Component>();
-		internal bool prefab;
 		public int layer;
 		public bool activeSelf = true;
 		public Transform transform;
