@@ -113,6 +113,16 @@ public class fenxiang_jinru : MonoBehaviour {
 		Weixin.instance.OnCallBack += OnShareCallBack;
 	}
 
+	void OnDestroy(){
+		Facebook.instance.OnOauthCallBack -= oauthCallback;
+		Twitter.instance.OnOauthCallBack -= oauthCallback;
+		SinaWeibo.instance.OnOauthCallBack -= oauthCallback;
+		Facebook.instance.OnCallBack -= OnShareCallBack;
+		Twitter.instance.OnCallBack -= OnShareCallBack;
+		SinaWeibo.instance.OnCallBack -= OnShareCallBack;
+		Weixin.instance.OnCallBack -= OnShareCallBack;
+	}
+
 	// Update is called once per frame
 	void Update () {
 		

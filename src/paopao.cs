@@ -134,6 +134,7 @@ public class paopao : MonoBehaviour {
 				{
 					
 					dianjiwuti=hit.collider.gameObject;
+					dianjiwuti.collider.enabled=false;
 					
 					
 					
@@ -148,7 +149,7 @@ public class paopao : MonoBehaviour {
 					AudioSource.PlayClipAtPoint(qianshu[a],gameObject.transform.position);
 					
 					
-					StartCoroutine(jieshudonghua());
+					StartCoroutine(jieshudonghua(dianjiwuti));
 					
 					
 					
@@ -172,7 +173,7 @@ public class paopao : MonoBehaviour {
 	/// Bursts the bubble at the coin, sends the coin spinning to the counter and destroys it half a
 	/// second later.
 	/// </summary>
-	IEnumerator jieshudonghua() {
+	IEnumerator jieshudonghua(GameObject dianjiwuti) {
 		
 		GameObject paolizichu=Instantiate(paolizi2) as GameObject;
 		

@@ -177,6 +177,7 @@ public class zuida : MonoBehaviour {
 						// the reward animations.
 						panding = 4;
 						StartCoroutine(Jieshu());
+						play = false;
 					}
 					else{
 						iTween.ShakePosition(hitinfo.collider.gameObject ,iTween.Hash("amount" , new Vector3(0f,0.1f,0f) ,"time"  ,0.9f));

@@ -166,6 +166,7 @@ public class zuixiao : MonoBehaviour {
 						// animations.
 						panding = 4;
 						StartCoroutine(Jieshu());
+						play = false;
 						
 					}
 					else{

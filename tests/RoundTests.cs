@@ -49,8 +49,8 @@ public class RoundTests {
 		Assert.Contains(Enumerable.Range(0, 10).Select(i => Play.Position(play.Do("wait 0.02", "show " + coins[1]))), p => p != Play.Position(before));
 		Assert.DoesNotContain("sound dui", play.Do("wait 1", "tap " + coins[2], "wait 1"));
 		Assert.Equal(before, play.Show(coins[1]));
-		string end = play.Do("tap " + coins[0], "wait 11");
-		Assert.Contains("sound dui", end);
+		string end = play.Do("tap " + coins[0], "tap " + coins[0], "wait 11");
+		Assert.Single(Regex.Matches(end, "sound dui"));
 		Play.Ends(end, "fenlei");
 	}
 
@@ -86,10 +86,24 @@ public class RoundTests {
 		string other = coins.First(c => c != target);
 		Assert.Contains("sound cuowupaopao", play.Do("tap " + other));
 		Assert.DoesNotContain("sprite shuzi", play.Show("shuzi"));
-		Assert.Contains("sound qianshu" + target, play.Do("tap " + target));
+		Assert.Single(Regex.Matches(play.Do("tap " + target, "tap " + target), "sound qianshu" + target));
 		Assert.Contains("sprite shuzi_1", play.Show("shuzi"));
+		// Two target coins, from the second and third waves, hit in the same half second both go.
+		// The host's lanes cross, so the other coins are set aside for these presses.
+		play.Do("wait 3.2");
+		GameObject[] hits = Engine.objects.Where(g => g.name == target).ToArray();
+		Assert.Equal(2, hits.Length);
+		foreach (GameObject coin in Engine.objects.Where(g => Regex.IsMatch(g.name, @"^\d$") && g.name != target)) coin.collider.enabled = false;
+		foreach (Vector3 at in hits.Select(hit => Camera.main.WorldToScreenPoint(hit.transform.position)).ToArray()) {
+			Engine.Pointer(at, true);
+			Engine.Frame();
+			Engine.Pointer(at, false);
+			Engine.Frame();
+		}
+		play.Do("wait 0.6");
+		Assert.Empty(Engine.objects.Intersect(hits));
 		string end = play.Do("wait 30");
-		Assert.Contains("sound shu1", end);
+		Assert.Contains("sound shu3", end);
 		Play.Ends(end, "fanghua");
 		Assert.Contains("level fanghua is not in this code", end);
 	}
