@@ -45,7 +45,7 @@ namespace UnityEngine {
 		public float distance;
 	}
 
-	public enum WrapMode { Default = 0, Loop = 2 }
+	public enum WrapMode { Loop = 2 }
 
 	public class YieldInstruction { }
 	public class Coroutine : YieldInstruction { }
