@@ -83,15 +83,14 @@ public class jiafa : MonoBehaviour {
 	
 	void shangmiankaishi()
 	{
-		int[] bbb = new int[]{0,1,2,3,4,5,6,7,8};
 		// Each row holds the two operand indices into yingbi for one sum; shuijiti picks the row,
 		// and the same values index the spoken clips.
-		int[,] aaa = new int[,]{{bbb[7],bbb[6]},{bbb[1],bbb[1]},{bbb[2],bbb[8]},{bbb[3],bbb[3]},{bbb[4],bbb[4]}};
-		shengyinarry.Add(bbb[aaa[shuijiti,0]]);
+		int[,] aaa = new int[,]{{7,6},{1,1},{2,8},{3,3},{4,4}};
+		shengyinarry.Add(aaa[shuijiti,0]);
 		// Clip indices 9, 10 and 11 are read for the plus sign, the equals sign and the question
 		// mark, in that order after the operands.
 		shengyinarry.Add(9);
-		shengyinarry.Add(bbb[aaa[shuijiti,1]]);
+		shengyinarry.Add(aaa[shuijiti,1]);
 		shengyinarry.Add(10);
 		// Slot 4 is the question mark; zou removes it and appends the answer, so the list must
 		// keep exactly five entries in reading order.

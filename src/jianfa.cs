@@ -82,15 +82,14 @@ public class jianfa : MonoBehaviour {
 	
 	void shangmiankaishi()
 	{
-		int[] bbb = new int[]{0,1,2,3,4,5,6,7,8};
 		// Each row is minuend then subtrahend as indices into yingbi; e.g. row 1 is 2 and 1, so
 		// the answer at jjj[1] is 1.
-		int[,] aaa = new int[,]{{bbb[7],bbb[6]},{bbb[2],bbb[1]},{bbb[8],bbb[1]},{bbb[3],bbb[8]},{bbb[4],bbb[3]},{bbb[5],bbb[4]}};
-		shengyinarry.Add(bbb[aaa[shuijiti,0]]);
+		int[,] aaa = new int[,]{{7,6},{2,1},{8,1},{3,8},{4,3},{5,4}};
+		shengyinarry.Add(aaa[shuijiti,0]);
 		// Clip 9 here still sits between the operands, so it has to be the minus sound in this
 		// scene's jiafashengyin.
 		shengyinarry.Add(9);
-		shengyinarry.Add(bbb[aaa[shuijiti,1]]);
+		shengyinarry.Add(aaa[shuijiti,1]);
 		shengyinarry.Add(10);
 		shengyinarry.Add(11);
 		GameObject qq = Instantiate(yingbi[aaa[shuijiti,0]]) as GameObject;
