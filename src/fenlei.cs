@@ -60,8 +60,8 @@ public class fenlei : MonoBehaviour {
 		zuozhu.name = aa.ToString();
 		youzhu.name = bb.ToString();
 		
-		zuopaizi.renderer.material = qianshu[aa] as Material;
-		youpaizi.renderer.material = qianshu[bb] as Material;
+		zuopaizi.renderer.material = qianshu[aa];
+		youpaizi.renderer.material = qianshu[bb];
 		
 		// Slots 0 to 2 take the left value and 3 to 5 the right, so weizhi needs six entries.
 		for(int i = 0 ;i <3 ;i ++){

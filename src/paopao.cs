@@ -78,7 +78,7 @@ public class paopao : MonoBehaviour {
 				else
 				{
 					// Five kinds remain after removing a from six, so the index range is 0 to 4.
-					kaishi.Add((int)jjj[Random.Range(0,5)]);
+					kaishi.Add(jjj[Random.Range(0,5)]);
 				}
 		
 			}
@@ -102,7 +102,7 @@ public class paopao : MonoBehaviour {
 				else
 				{
 					// Three kinds remain after removing a from four.
-					kaishi.Add((int)jjj[Random.Range(0,3)]);
+					kaishi.Add(jjj[Random.Range(0,3)]);
 				}
 				
 			}

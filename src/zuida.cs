@@ -167,7 +167,7 @@ public class zuida : MonoBehaviour {
 			RaycastHit hitinfo;
 			if(Input.GetMouseButtonDown(0)){
 				// Only colliders on mylayer count; a miss hits nothing and changes nothing.
-				if (Physics.Raycast(ray,out hitinfo,10000,(int)mylayer)){
+				if (Physics.Raycast(ray,out hitinfo,10000,mylayer)){
 					print(hitinfo.collider.gameObject.name);
 					// A wrong coin shakes; the round does not end and the child may try again.
 					if(hitinfo.collider.gameObject.name == n.ToString()){

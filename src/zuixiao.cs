@@ -156,7 +156,7 @@ public class zuixiao : MonoBehaviour {
 			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hitinfo;
 			if(Input.GetMouseButtonDown(0)){
-				if (Physics.Raycast(ray,out hitinfo,10000,(int)mylayer)){
+				if (Physics.Raycast(ray,out hitinfo,10000,mylayer)){
 					print(hitinfo.collider.gameObject.name);
 					// Wrong taps only shake the coin; the round goes on.
 					if(hitinfo.collider.gameObject.name == n.ToString()){
