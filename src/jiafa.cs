@@ -137,8 +137,7 @@ public class jiafa : MonoBehaviour {
 			if(i == 1)
 			{
 				// After removing the answer, only the first two remaining entries can become the
-				// second option, and the third is always jjj[0] (Range(0,1) returns 0), which may
-				// duplicate the second.
+				// second option, and the third is always jjj[0] (Range(0,1) returns 0).
 				int aaa = Random.Range(0,2);
 				kaishi.Add(jjj[aaa]);
 				jjj.RemoveAt(aaa);
