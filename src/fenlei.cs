@@ -65,14 +65,14 @@ public class fenlei : MonoBehaviour {
 		
 		// Slots 0 to 2 take the left value and 3 to 5 the right, so weizhi needs six entries.
 		for(int i = 0 ;i <3 ;i ++){
-			GameObject lizizuo = Instantiate(yingbi[aa]) as GameObject;
-			GameObject liziyou = Instantiate(yingbi[bb]) as GameObject;
-			lizizuo.transform.parent = weizhi[i].transform;
-			liziyou.transform.parent = weizhi[i+3].transform;
-			lizizuo.transform.position = weizhi[i].transform.position;
-			liziyou.transform.position = weizhi[i+3].transform.position;
-			lizizuo.name = aa.ToString();
-			liziyou.name = bb.ToString();
+			GameObject yingbizuo = Instantiate(yingbi[aa]) as GameObject;
+			GameObject yingbiyou = Instantiate(yingbi[bb]) as GameObject;
+			yingbizuo.transform.parent = weizhi[i].transform;
+			yingbiyou.transform.parent = weizhi[i+3].transform;
+			yingbizuo.transform.position = weizhi[i].transform.position;
+			yingbiyou.transform.position = weizhi[i+3].transform.position;
+			yingbizuo.name = aa.ToString();
+			yingbiyou.name = bb.ToString();
 		}
 		
 	}
